@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityStandardAssets.ImageEffects;
-using GameAnalyticsSDK;
 using UnityEngine.SceneManagement;
 using EVP;
 using UnityEngine.UI;

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Random = UnityEngine.Random;
 using UnityEngine.SceneManagement;
 public class LevelsManager : MonoBehaviour{
 	public GameObject[] levelsArray;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Advertisements;
 using System.Collections;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -95,19 +95,15 @@ namespace UnityEngine
         public Vector3 localPosition;
         public Quaternion localRotation = Quaternion.identity;
 
-        /// <summary>Setting it keeps the world position and rotation.</summary>
+        /// <summary>Setting it keeps the local position and rotation, as a scene file's child does.</summary>
         public Transform parent
         {
             get => up;
             set
             {
-                var p = position;
-                var r = rotation;
                 up?.children.Remove(this);
                 up = value;
                 up?.children.Add(this);
-                position = p;
-                rotation = r;
             }
         }
 

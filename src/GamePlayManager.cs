@@ -185,8 +185,8 @@ public class GamePlayManager : MonoBehaviour
 
             gpuictrl.levelTimesUpPanel.SetActive(true);
 
-            // The unlock-by-video option is hidden once 12 levels are unlocked.
-            if (PlayerPrefs.GetInt("totallevelsno") >= 12)
+            // The unlock-by-video option is hidden once all 10 levels are unlocked.
+            if (PlayerPrefs.GetInt("totallevelsno") >= 10)
             {
                 unlockVideoTimesUp.SetActive(false);
             }

@@ -40,6 +40,13 @@ public class GamePlayUIController : MonoBehaviour{
 		// The "robot" pref flags robot mode for the other methods; each scene load starts back in
 		// non-robot mode.
 		PlayerPrefs.SetInt ("robot", 0);
+		// A reward video watched from the fail or time's-up panel unlocks one more level; this
+		// listener replaces the level select screen's, so a video counts once.
+		Heyzap.HZIncentivizedAd.SetDisplayListener (delegate(string adState, string adTag) {
+			if (adState.Equals ("incentivized_result_complete")) {
+				OnRewardedVideoComplete ();
+			}
+		});
 	}
 
 	/// <summary>

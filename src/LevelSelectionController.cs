@@ -14,6 +14,7 @@ public class LevelSelectionController : MonoBehaviour {
 
 	void Awake(){
 		unlockLevels ();
+		videodelegate ();
 	}
 
 	void unlockLevels(){
@@ -24,13 +25,12 @@ public class LevelSelectionController : MonoBehaviour {
 		}
 		levelImage [0].SetActive (true);
 		// A zero count means a first run, so level 1 is recorded as unlocked; its lock image is
-		// cleared on the next load.
+		// cleared with the others below.
 		if (PlayerPrefs.GetInt ("totallevelsno") == 0) {
 			PlayerPrefs.SetInt ("totallevelsno", 1);
-		} else {
-			for (int i = 0; i < PlayerPrefs.GetInt ("totallevelsno"); i++) {
-				lockImg [i].SetActive (false);
-			}
+		}
+		for (int i = 0; i < PlayerPrefs.GetInt ("totallevelsno"); i++) {
+			lockImg [i].SetActive (false);
 		}
 	}
 

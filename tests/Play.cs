@@ -16,6 +16,7 @@ public abstract class Play
         PlayerPrefs.DeleteAll();
         Time.timeScale = 1;
         AudioListener.volume = 1;
+        Heyzap.HZIncentivizedAd.SetDisplayListener(null);
         Console.SetOut(log);
     }
 

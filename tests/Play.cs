@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -17,6 +18,8 @@ public abstract class Play
         Time.timeScale = 1;
         AudioListener.volume = 1;
         Heyzap.HZIncentivizedAd.SetDisplayListener(null);
+        MoPubAds.videos.Clear();
+        MoPubAds.bannerShown = false;
         Console.SetOut(log);
     }
 
@@ -30,6 +33,8 @@ public abstract class Play
     protected static GameObject Obj(string name) => GameObject.Find(name);
 
     protected static T Get<T>(string name) => Obj(name).GetComponent<T>();
+
+    protected static GameObject[] Bullets => Engine.objects.Where(o => o.name == "Bullet" && o.activeInHierarchy).ToArray();
 
     protected static GamePlayManager Manager => Get<GamePlayManager>("GamePlayManager");
 

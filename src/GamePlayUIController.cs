@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
-
 /// <summary>
 /// Screen and mode controller for the gameplay scene. Mode switches keep exactly one of super car,
 /// helicopter or robot active and point the minimap at it.

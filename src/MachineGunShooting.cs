@@ -9,10 +9,9 @@ using UnityEngine.UI;
 public class MachineGunShooting : MonoBehaviour {
 	float timer;
 	/// <summary>
-	/// Never assigned, so it stays 0 and the timer check passes on any frame where deltaTime is
-	/// above zero, giving one volley per frame.
+	/// Seconds between volleys while the fire button is held, as for the enemy guns.
 	/// </summary>
-	float fireRate;
+	float fireRate=0.2f;
 	bool isFireBullet;
 	public GameObject bulletPrefab;
 	public GameObject bulletPrefabMG2;

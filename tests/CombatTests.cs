@@ -19,8 +19,8 @@ public class CombatTests : Play
         Assert.Null(Obj("ShowGunBtn"));
         Assert.True(Get<Button>("HideGunBtn").interactable);
         Assert.NotNull(Obj("FireBtn"));
-        Do("call AirMachineGunShooting fireBulletButton true", "wait 0.1", "call AirMachineGunShooting fireBulletButton false");
-        Assert.Equal(15, Bullets.Length);
+        Do("call AirMachineGunShooting fireBulletButton true", "wait 0.5", "call AirMachineGunShooting fireBulletButton false");
+        Assert.Equal(6, Bullets.Length);
         Assert.All(Bullets, b => Assert.Equal(200, b.GetComponent<Rigidbody>().velocity.magnitude, 3));
         Do("wait 2");
         Assert.Empty(Bullets);
@@ -28,7 +28,7 @@ public class CombatTests : Play
         Assert.True(Get<Animation>("LeftDoor").IsPlaying("leftDoorClose"));
         Assert.True(Get<Button>("ShowGunBtn").interactable);
         Assert.Null(Obj("HideGunBtn"));
-        Do("call AirMachineGunShooting fireBulletButton true", "call GPUIController DrivingcarMode", "call GPUIController FlyingcarMode", "wait 0.1");
+        Do("call AirMachineGunShooting fireBulletButton true", "call GPUIController DrivingcarMode", "call GPUIController FlyingcarMode", "wait 0.3");
         Assert.Empty(Bullets);
     }
 

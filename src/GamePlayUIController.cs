@@ -50,8 +50,8 @@ public class GamePlayUIController : MonoBehaviour{
 
 	/// <summary>
 	/// Rebuilds mode-button visibility every frame from the level number and the active vehicle.
-	/// Level 1 offers no robot, levels 2 to 4 add robot, and level 5 and later add the flying car
-	/// too.
+	/// Driving offers the drone at every level; level 1 offers no robot, levels 2 to 4 add robot,
+	/// and level 5 and later add the flying car too.
 	/// </summary>
 	void Update(){
 		if (PlayerPrefs.GetInt ("levelno") == 1) {
@@ -62,6 +62,7 @@ public class GamePlayUIController : MonoBehaviour{
 				driveCarBtn.SetActive (true);
 			} else if (gpManager.superCar.activeSelf) { 
 				driveCarBtn.SetActive (false);
+				flyDroneBtn.SetActive (true);
 			}
 			else if (gpManager.heliCopter.activeSelf) {
 				driveCarBtn.SetActive (false);
@@ -80,6 +81,7 @@ public class GamePlayUIController : MonoBehaviour{
 			else if (gpManager.superCar.activeSelf) { 
 				driveCarBtn.SetActive (false);
 				RobotBtn.SetActive (true);
+				flyDroneBtn.SetActive (true);
 			}
 			else if (gpManager.heliCopter.activeSelf) {
 				driveCarBtn.SetActive (false);
@@ -99,6 +101,7 @@ public class GamePlayUIController : MonoBehaviour{
 				driveCarBtn.SetActive (false);
 				flyCarBtn.SetActive (true);
 				RobotBtn.SetActive (true);
+				flyDroneBtn.SetActive (true);
 			}
 			else if (gpManager.heliCopter.activeSelf) {
 				driveCarBtn.SetActive (false);

@@ -264,6 +264,7 @@ public class GamePlayTests : Play
         GamePlayUIController.RobotCheck = false;
         Assert.Null(Obj("RobotBtn"));
         Assert.NotNull(Obj("FlyCarBtn"));
+        Assert.NotNull(Obj("FlyDroneBtn"));
     }
 
     [Fact]

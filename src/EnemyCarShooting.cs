@@ -24,13 +24,13 @@ public class EnemyCarShooting : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float distanceThrashOpponent;
+        float distanceToOpponent;
 
         if (gpManager.heliCopter.activeSelf)
         {
-            distanceThrashOpponent = Vector3.Distance(transform.position, gpManager.heliCopter.transform.position);
+            distanceToOpponent = Vector3.Distance(transform.position, gpManager.heliCopter.transform.position);
 
-            if (distanceThrashOpponent < 30)
+            if (distanceToOpponent < 30)
             {
                 // The fire timer only advances while a target is in range, so leftover time
                 // carries over to the next approach.
@@ -38,63 +38,63 @@ public class EnemyCarShooting : MonoBehaviour
 
                 // The splineMove is looked up on the grandparent, so this object must sit two
                 // levels below the mover; without one, only aiming and firing happen.
-                if (((transform.parent.transform.parent).gameObject).GetComponent<splineMove>() != null)
+                if (transform.parent.parent.gameObject.GetComponent<splineMove>() != null)
                 {
-                    ((transform.parent.transform.parent).gameObject).GetComponent<splineMove>().Pause(0);
+                    transform.parent.parent.gameObject.GetComponent<splineMove>().Pause(0);
                 }
                 transform.LookAt(gpManager.heliCopter.transform.position);
             }
             else
             {
-                if (((transform.parent.transform.parent).gameObject).GetComponent<splineMove>() != null)
+                if (transform.parent.parent.gameObject.GetComponent<splineMove>() != null)
                 {
-                    ((transform.parent.transform.parent).gameObject).GetComponent<splineMove>().Resume();
+                    transform.parent.parent.gameObject.GetComponent<splineMove>().Resume();
                 }
             }
         }
         else
         if (gpManager.Robot.activeSelf)
         {
-            distanceThrashOpponent = Vector3.Distance(transform.position, gpManager.Robot.transform.position);
+            distanceToOpponent = Vector3.Distance(transform.position, gpManager.Robot.transform.position);
 
-            if (distanceThrashOpponent < 30)
+            if (distanceToOpponent < 30)
             {
                 bulletFired();
 
-                if (((transform.parent.transform.parent).gameObject).GetComponent<splineMove>() != null)
+                if (transform.parent.parent.gameObject.GetComponent<splineMove>() != null)
                 {
-                    ((transform.parent.transform.parent).gameObject).GetComponent<splineMove>().Pause(0);
+                    transform.parent.parent.gameObject.GetComponent<splineMove>().Pause(0);
                 }
                 transform.LookAt(gpManager.Robot.transform.position);
             }
             else
             {
-                if (((transform.parent.transform.parent).gameObject).GetComponent<splineMove>() != null)
+                if (transform.parent.parent.gameObject.GetComponent<splineMove>() != null)
                 {
-                    ((transform.parent.transform.parent).gameObject).GetComponent<splineMove>().Resume();
+                    transform.parent.parent.gameObject.GetComponent<splineMove>().Resume();
                 }
             }
 
         }
         else
         {
-            distanceThrashOpponent = Vector3.Distance(transform.position, gpManager.superCarBody.transform.position);
+            distanceToOpponent = Vector3.Distance(transform.position, gpManager.superCarBody.transform.position);
 
-            if (distanceThrashOpponent < 30)
+            if (distanceToOpponent < 30)
             {
                 bulletFired();
 
-                if (((transform.parent.transform.parent).gameObject).GetComponent<splineMove>() != null)
+                if (transform.parent.parent.gameObject.GetComponent<splineMove>() != null)
                 {
-                    ((transform.parent.transform.parent).gameObject).GetComponent<splineMove>().Pause(0);
+                    transform.parent.parent.gameObject.GetComponent<splineMove>().Pause(0);
                 }
                 transform.LookAt(gpManager.superCarBody.transform.position);
             }
             else
             {
-                if (((transform.parent.transform.parent).gameObject).GetComponent<splineMove>() != null)
+                if (transform.parent.parent.gameObject.GetComponent<splineMove>() != null)
                 {
-                    ((transform.parent.transform.parent).gameObject).GetComponent<splineMove>().Resume();
+                    transform.parent.parent.gameObject.GetComponent<splineMove>().Resume();
                 }
             }
 

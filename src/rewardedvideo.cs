@@ -6,10 +6,10 @@ public class rewardedvideo : MonoBehaviour {
 
 	public GameObject obj;
 	void Start (){
-		int unloccklevel = PlayerPrefs.GetInt ("UnLockedLevel");
+		int unlockedLevel = PlayerPrefs.GetInt ("UnLockedLevel");
 		// Videos are requested only while fewer than ten levels are unlocked; a missing key reads
 		// as 0.
-		if(unloccklevel <10){
+		if(unlockedLevel <10){
 			MoPubAds.requestRewardVideo (MoPubAds._HeyZappVideoRewardId);
 		}
 	}
@@ -32,10 +32,10 @@ public class rewardedvideo : MonoBehaviour {
 	}
 
 	public void completeRewardedVideo(){
-		int unloccklevel = PlayerPrefs.GetInt ("UnLockedLevel");
+		int unlockedLevel = PlayerPrefs.GetInt ("UnLockedLevel");
 		// Each completed video unlocks exactly one more level, saved at once.
-		unloccklevel++;
-		PlayerPrefs.SetInt ("UnLockedLevel",unloccklevel);
+		unlockedLevel++;
+		PlayerPrefs.SetInt ("UnLockedLevel",unlockedLevel);
 		PlayerPrefs.Save();
 	}
 

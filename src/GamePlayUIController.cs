@@ -210,13 +210,12 @@ public class GamePlayUIController : MonoBehaviour{
 	}
 
 	public void levelCompleteRestart(){
-		int a = PlayerPrefs.GetInt ("levelno");
 		LevelSelectionController.adcheck = false;
 		SoundManager.instance.efxPlay.loop = false;
 		SoundManager.instance.PlaySingle (SoundManager.instance.efxSource.clip);
 		// The level number is stepped back one, which assumes it was already advanced on
 		// completion. For example, finishing level 3 leaves 4, so restarting replays 3.
-		PlayerPrefs.SetInt ("levelno", (a-1));
+		PlayerPrefs.SetInt ("levelno", PlayerPrefs.GetInt ("levelno") - 1);
 		SceneManager.LoadScene ("GamePlayScene");
 	}
 
